@@ -1,0 +1,15 @@
+using Xamarin.Forms;
+
+namespace LiveTrace.Views
+{
+	public partial class HelpPage : ContentPage
+	{
+		/// <summary>
+		/// Only builds the XAML layout; no other behaviour lives here.
+		/// </summary>
+		public HelpPage ()
+		{
+			InitializeComponent ();
+		}
+	}
+}
