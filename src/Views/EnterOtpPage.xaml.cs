@@ -54,20 +54,20 @@ namespace LiveTrace.Views
             BackToSignUpInitPage.GestureRecognizers.Add(TapGestureRecognizer);
 
             // Every successful code leads to the login page with true, whatever the source screen,
-            // including 13 (add student).
+            // including 13 (add student); it signs in with the user and password just confirmed.
             vm.OtpSucceeded += () =>
             {
                 if (this.sourceScreenType == 11 || this.sourceScreenType == 12)
                 {
                     if (this.sourceScreenType == 11)
                     {
-                        var us = TempData.getInstance().LatestSignUpReq.Request.User;
-                        var ps = TempData.getInstance().LatestSignUpReq.Request.Pass;
+                        LiveData.getInstance().User = TempData.getInstance().LatestSignUpReq.Request.User;
+                        LiveData.getInstance().Pass = TempData.getInstance().LatestSignUpReq.Request.Pass;
                     }
                     else if (this.sourceScreenType == 12)
                     {
-                        var us = TempData.getInstance().LatestForgotPassReq.Request.User;
-                        var ps = TempData.getInstance().LatestForgotPassReq.Request.Pass;
+                        LiveData.getInstance().User = TempData.getInstance().LatestForgotPassReq.Request.User;
+                        LiveData.getInstance().Pass = TempData.getInstance().LatestForgotPassReq.Request.Pass;
                     }
                 }
                 App.getInstance().NavigateToPage(new LoginPage(true));

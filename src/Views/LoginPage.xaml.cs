@@ -3,7 +3,6 @@ using Xamarin.Forms;
 using LiveTrace.Data;
 using LiveTrace.Models;
 using LiveTrace.ViewModels;
-using LiveTrace.Comm;
 
 namespace LiveTrace.Views
 {

@@ -1,0 +1,75 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
+using LiveTrace.Data;
+using LiveTrace.Models;
+
+namespace LiveTrace.ViewModels
+{
+    /// <summary>
+    /// What every view model shares: change notice for the bindings, the page's message and busy
+    /// events, and the one client of the servers.
+    /// </summary>
+    public class BaseViewModel : INotifyPropertyChanged
+    {
+        protected static readonly IRestService restService = new RestService();
+        protected static readonly AuthManager authManager = new AuthManager(restService);
+
+        public event PropertyChangedEventHandler PropertyChanged;
+        public event Func<string, Task> displayErrorMessage;
+        public event Func<string, Task> displayStatusMessage;
+        public event Action ShowBusy;
+        public event Action HideBusy;
+
+        protected void SetProperty<T>(ref T field, T value, [CallerMemberName] string propertyName = null)
+        {
+            if (EqualityComparer<T>.Default.Equals(field, value)) return;
+            field = value;
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+        }
+
+        protected void showError(string message)
+        {
+            displayErrorMessage?.Invoke(message);
+        }
+
+        protected void showStatus(string message)
+        {
+            displayStatusMessage?.Invoke(message);
+        }
+
+        /// <summary>
+        /// Awaits one request with the busy popup shown.
+        /// </summary>
+        protected async Task<T> call<T>(Task<T> request)
+        {
+            ShowBusy?.Invoke();
+            try
+            {
+                return await request;
+            }
+            finally
+            {
+                HideBusy?.Invoke();
+            }
+        }
+
+        /// <summary>
+        /// Status 0 is success; any other shows its description, but for the end of the session,
+        /// which App shows.
+        /// </summary>
+        protected bool isSuccess(Status status)
+        {
+            if (status == null)
+            {
+                showError("Unable to reach the server, try again");
+                return false;
+            }
+            if (status.Code == 0) return true;
+            if (status.Code != Status.STATUS_INVALID_TOKEN.Code) showError(status.Description);
+            return false;
+        }
+    }
+}
