@@ -78,14 +78,19 @@ namespace LiveTraceHost
         }
 
         /// <summary>
-        /// Waits until what was shown since the last command holds the text.
+        /// The screen as last shown.
+        /// </summary>
+        public string Screen => lastScreen;
+
+        /// <summary>
+        /// Waits until the screen, or what was shown since the last command, holds the text.
         /// </summary>
         public bool WaitFor(string text, int timeoutMs = 15000)
         {
             var end = DateTime.Now.AddMilliseconds(timeoutMs);
             while (DateTime.Now < end)
             {
-                if (Shown.Contains(text)) return true;
+                if (Shown.Contains(text) || (lastScreen ?? "").Contains(text)) return true;
                 Thread.Sleep(50);
             }
             return false;
