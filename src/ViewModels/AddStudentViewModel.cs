@@ -26,11 +26,7 @@ namespace LiveTrace.ViewModels
 
         async Task Submit()
         {
-            if (string.IsNullOrEmpty(ServerCode) || string.IsNullOrEmpty(StudentUid))
-            {
-                showError("Please fill in all the fields");
-                return;
-            }
+            if (!checkFields(null, null, ServerCode, StudentUid)) return;
 
             var validateExtAccessReq = new ValidateExtAccessReq
             {

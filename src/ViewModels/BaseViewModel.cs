@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using LiveTrace.Data;
@@ -38,6 +39,24 @@ namespace LiveTrace.ViewModels
         protected void showStatus(string message)
         {
             displayStatusMessage?.Invoke(message);
+        }
+
+        /// <summary>
+        /// Every field filled in, and the password the same as its confirmation when one is given.
+        /// </summary>
+        protected bool checkFields(string pass, string passConfirm, params string[] fields)
+        {
+            if (fields.Any(string.IsNullOrEmpty))
+            {
+                showError("Please fill in all the fields");
+                return false;
+            }
+            if (pass != passConfirm)
+            {
+                showError("The passwords do not match");
+                return false;
+            }
+            return true;
         }
 
         /// <summary>

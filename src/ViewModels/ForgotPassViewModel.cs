@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Xamarin.Forms;
@@ -30,16 +29,7 @@ namespace LiveTrace.ViewModels
 
         async Task Submit()
         {
-            if (new[] { User, Pass, PassConfirm }.Any(string.IsNullOrEmpty))
-            {
-                showError("Please fill in all the fields");
-                return;
-            }
-            if (Pass != PassConfirm)
-            {
-                showError("The passwords do not match");
-                return;
-            }
+            if (!checkFields(Pass, PassConfirm, User, Pass, PassConfirm)) return;
 
             var forgotPassReq = new ForgotPassReq
             {

@@ -129,20 +129,14 @@ namespace LiveTrace.ViewModels
                 Header = Header.getDefault(false),
                 Request = new InMemoryReq.InMemoryReqBody { Keys = new[] { swipeKey, vehicleKey }.Where(key => key != null).ToArray() }
             });
-            if (student != SelectedStudent) return;
-            foreach (var keyValue in inMemoryResp?.Response?.KeyValues ?? new KeyValue[0])
-            {
-                if (keyValue.Key == swipeKey)
-                {
-                    swipeData = JsonConvert.DeserializeObject<SwipeData>(keyValue.Value);
-                    SwipeTime = swipeData.LatestSwipeTime.ToLocalTime().ToString("dd MMM yyyy HH:mm", CultureInfo.InvariantCulture);
-                    SwipePlace = swipeData.GeoAddress;
-                }
-                else if (keyValue.Key == vehicleKey)
-                {
-                    showPinOnMap?.Invoke(JsonConvert.DeserializeObject<VehicleLocData>(keyValue.Value));
-                }
-            }
+            var keyValues = inMemoryResp?.Response?.KeyValues;
+            if (keyValues == null || student != SelectedStudent) return;
+            var swipe = keyValues.FirstOrDefault(keyValue => keyValue.Key == swipeKey);
+            swipeData = swipe == null ? null : JsonConvert.DeserializeObject<SwipeData>(swipe.Value);
+            SwipeTime = swipeData?.LatestSwipeTime.ToLocalTime().ToString("dd MMM yyyy HH:mm", CultureInfo.InvariantCulture);
+            SwipePlace = swipeData?.GeoAddress;
+            var vehicle = keyValues.FirstOrDefault(keyValue => keyValue.Key == vehicleKey);
+            if (vehicle != null) showPinOnMap?.Invoke(JsonConvert.DeserializeObject<VehicleLocData>(vehicle.Value));
         }
     }
 }

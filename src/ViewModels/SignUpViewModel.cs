@@ -37,16 +37,7 @@ namespace LiveTrace.ViewModels
 
         async Task Submit()
         {
-            if (new[] { ServerCode, StudentUid, User, Pass, PassConfirm }.Any(string.IsNullOrEmpty))
-            {
-                showError("Please fill in all the fields");
-                return;
-            }
-            if (Pass != PassConfirm)
-            {
-                showError("The passwords do not match");
-                return;
-            }
+            if (!checkFields(Pass, PassConfirm, ServerCode, StudentUid, User, Pass, PassConfirm)) return;
 
             var instiResp = await call(authManager.FetchRemoteInstitutionInfo(new RemoteInstiInfoReq
             {

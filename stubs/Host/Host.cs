@@ -190,6 +190,8 @@ namespace LiveTraceHost
                 tab.SendAppearing();
                 return;
             }
+            if (!new[] { "type", "complete", "tap", "pick" }.Contains(command))
+                throw new InvalidOperationException("unknown command " + command);
             var popup = PopupNavigation.Instance.PopupStack.LastOrDefault();
             if (command == "tap" && name == "background" && popup != null)
             {
@@ -214,8 +216,6 @@ namespace LiveTraceHost
                     if (element is Picker picker) picker.SelectedIndex = index;
                     else ((ListView)element).NotifyRowTapped(index, null);
                     break;
-                default:
-                    throw new InvalidOperationException("unknown command " + command);
             }
         }
 
