@@ -118,7 +118,7 @@ namespace LiveTraceHost
         void enable(Page page)
         {
             page.IsPlatformEnabled = true;
-            foreach (var child in (page as IPageContainer<Page> as MultiPage<Page>)?.Children ?? Enumerable.Empty<Page>())
+            foreach (var child in (page as MultiPage<Page>)?.Children ?? Enumerable.Empty<Page>())
                 enable(child);
         }
 
