@@ -50,6 +50,7 @@ namespace LiveTrace.ViewModels
             get => selectedStudent;
             set
             {
+                if (value == selectedStudent) return;
                 SetProperty(ref selectedStudent, value);
                 if (value != null) poll();
             }

@@ -62,13 +62,17 @@ namespace LiveTrace.Tests
         }
 
         [Fact]
-        public void SessionEnd_ReturnsToTheLoginPage()
+        public void SessionEnd_ReturnsToTheLoginPageAndTheNextSignInWorks()
         {
             using var app = new AppSession();
             app.SignIn();
             app.RestartServer();
             app.Expect("ALERT Session Expired");
             app.Expect("page LoginPage");
+            app.SignIn();
+            app.Expect("picker picker [Aarav Sharma]");
+            app.Expect("pin \"KA-01-5678\" at 12.9716,77.5946");
+            Assert.DoesNotContain("Session Expired", app.Host.Shown);
         }
     }
 }
