@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Runtime.CompilerServices;
+using System.Text;
 using System.Threading.Tasks;
 using LiveTrace.Data;
 using LiveTrace.Models;
@@ -24,11 +25,15 @@ namespace LiveTrace.ViewModels
         public event Action ShowBusy;
         public event Action HideBusy;
 
-        protected void SetProperty<T>(ref T field, T value, [CallerMemberName] string propertyName = null)
+        /// <summary>
+        /// True when the value changed.
+        /// </summary>
+        protected bool SetProperty<T>(ref T field, T value, [CallerMemberName] string propertyName = null)
         {
-            if (EqualityComparer<T>.Default.Equals(field, value)) return;
+            if (EqualityComparer<T>.Default.Equals(field, value)) return false;
             field = value;
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+            return true;
         }
 
         protected void showError(string message)
@@ -73,6 +78,25 @@ namespace LiveTrace.ViewModels
             {
                 HideBusy?.Invoke();
             }
+        }
+
+        /// <summary>
+        /// The students the account may access, each with its model, sent as Base64 JSON; null when
+        /// the request fails.
+        /// </summary>
+        protected async Task<List<Student>> fetchStudents()
+        {
+            var resp = await call(authManager.FetchEntityAccess(new FetchExtEntityAccessReq
+            {
+                Header = Header.getDefault(true),
+                Request = new FetchExtEntityAccessReq.FetchExtEntityAccessReqBody { User = LiveData.getInstance().User }
+            }));
+            if (!isSuccess(resp?.Status)) return null;
+            return (resp.Response?.ExtAccessList ?? new List<ExtAccess>()).Select(extAccess => new Student
+            {
+                ExtAccess = extAccess,
+                StudentModel = StudentModel.FromJson(Encoding.UTF8.GetString(Convert.FromBase64String(extAccess.ExtEntityAccessData.ModelJsonBase64)))
+            }).ToList();
         }
 
         /// <summary>

@@ -50,9 +50,7 @@ namespace LiveTrace.ViewModels
             get => selectedStudent;
             set
             {
-                if (value == selectedStudent) return;
-                SetProperty(ref selectedStudent, value);
-                if (value != null) poll();
+                if (SetProperty(ref selectedStudent, value) && value != null) poll();
             }
         }
 

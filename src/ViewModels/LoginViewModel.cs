@@ -84,14 +84,10 @@ namespace LiveTrace.ViewModels
         /// </summary>
         public async Task ProceedToAccessCheck()
         {
-            var resp = await call(authManager.FetchEntityAccess(new FetchExtEntityAccessReq
-            {
-                Header = Header.getDefault(true),
-                Request = new FetchExtEntityAccessReq.FetchExtEntityAccessReqBody { User = LiveData.getInstance().User }
-            }));
-            if (!isSuccess(resp?.Status)) return;
+            var students = await fetchStudents();
+            if (students == null) return;
 
-            LiveData.getInstance().StudentAccessList = StudentsViewModel.toStudents(resp)
+            LiveData.getInstance().StudentAccessList = students
                 .Where(s => s.ExtAccess.ExtEntityAccessData.AccessAllowed)
                 .Select(s => new StudentAccess
                 {
