@@ -99,8 +99,8 @@ namespace LiveTrace.Data {
 		}
 
 		/// <summary>
-		/// On a successful HTTP reply, the credentials are saved to LiveData whatever the auth
-		/// status in the body says.
+		/// On a successful HTTP reply, the credentials are saved to LiveData when the auth
+		/// status in the body is success.
 		/// </summary>
 		public async Task<AuthResp> AuthPublicUser(AuthReq authRequest) {
 			AuthResp authResp = null;
@@ -118,8 +118,10 @@ namespace LiveTrace.Data {
 					processRespGeneral(jsonStr);
 					// A null Request throws here, and the catch turns that into a null result even
 					// though authResp was already parsed.
-					LiveData.getInstance().User = authRequest.Request.User;
-					LiveData.getInstance().Pass = authRequest.Request.Pass;
+					if (authResp?.Status?.Code == 0) {
+						LiveData.getInstance().User = authRequest.Request.User;
+						LiveData.getInstance().Pass = authRequest.Request.Pass;
+					}
 				}
 			} catch (Exception) {
 			}

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using Xamarin.Forms;
 using Xamarin.Forms.GoogleMaps;
 using Rg.Plugins.Popup.Extensions;
@@ -100,9 +101,8 @@ namespace LiveTrace.Views
             var ln = vehicleLocData.lng;
             var label = vehicleLocData.vehicleNum;
             var      addr = "";
-            // double.Parse throws if lat or lng is not numeric text in the current culture's
-            // format.
-            var pos = new Position(double.Parse(lat), double.Parse(ln));
+            // double.Parse throws if lat or lng is not dot-decimal numeric text.
+            var pos = new Position(double.Parse(lat, CultureInfo.InvariantCulture), double.Parse(ln, CultureInfo.InvariantCulture));
             // One pin is created once and then moved, so this page never adds a second pin.
             if (pin == null)
             {

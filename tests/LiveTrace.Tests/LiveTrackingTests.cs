@@ -1,3 +1,4 @@
+using System.Globalization;
 using Xunit;
 
 namespace LiveTrace.Tests
@@ -25,6 +26,22 @@ namespace LiveTrace.Tests
             app.Expect("centre 12.9720,77.5950 radius 0.15 km");
             app.Do("tap Close");
             app.Expect("page LiveTrackingPage");
+        }
+
+        [Fact]
+        public void LiveTracking_PlacesThePinUnderACommaDecimalCulture()
+        {
+            CultureInfo.DefaultThreadCurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                using var app = new AppSession();
+                app.SignIn();
+                app.Expect("pin \"KA-01-5678\" at 12.9716,77.5946");
+            }
+            finally
+            {
+                CultureInfo.DefaultThreadCurrentCulture = null;
+            }
         }
 
         [Fact]
