@@ -147,14 +147,12 @@ namespace LiveTrace.Views
 
         private void OnTapZoomIn(Object sender, EventArgs args)
         {
-            var x = (Image)sender;
             zoomLevelIn();
             updateLocOnMap();
         }
 
         private void OnTapZoomOut(Object sender, EventArgs args)
         {
-            var x = (Image)sender;
             zoomLevelOut();
             updateLocOnMap();
         }
