@@ -45,21 +45,16 @@ namespace LiveTrace.Views
 
             map.MapClicked += (sender, e) =>
             {
-                var lat = e.Point.Latitude.ToString("0.000");
-                var ln = e.Point.Longitude.ToString("0.000");
             };
 
             map.MapLongClicked += (sender, e) =>
             {
-                var lat = e.Point.Latitude.ToString("0.000");
-                var ln = e.Point.Longitude.ToString("0.000");
             };
 
             map.PropertyChanged += (sender, e) =>
             {
                 if (e.PropertyName == nameof(map.VisibleRegion))
                 {
-                    var visibleRegion = map.VisibleRegion != null;
                 }
              };
 

@@ -47,12 +47,10 @@ namespace Xamarin.Forms.GoogleMaps
 
     public class MapClickedEventArgs : EventArgs
     {
-        public Position Point { get; set; }
     }
 
     public class MapLongClickedEventArgs : EventArgs
     {
-        public Position Point { get; set; }
     }
 
     public enum PinType
