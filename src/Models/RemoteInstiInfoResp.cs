@@ -3,13 +3,12 @@ using Newtonsoft.Json;
 namespace LiveTrace.Models
 {
     /// <summary>
-    /// Institution lookup reply; the body type keeps the name AddStudToProfileRespBody even though
-    /// it is nested here.
+    /// Institution lookup reply; the body holds the institution's id.
     /// </summary>
     public class RemoteInstiInfoResp
     {
         [JsonProperty("response")]
-        public AddStudToProfileRespBody Response { get; set; }
+        public RemoteInstiInfoRespBody Response { get; set; }
 
         [JsonProperty("server")]
         public Server Server { get; set; }
@@ -19,7 +18,7 @@ namespace LiveTrace.Models
 
         public static RemoteInstiInfoResp FromJson(string json) => JsonConvert.DeserializeObject<RemoteInstiInfoResp>(json, Converter.Settings);
 
-        public class AddStudToProfileRespBody
+        public class RemoteInstiInfoRespBody
         {
             /// <summary>
             /// A missing coreUid deserializes as 0, because the property is a non-nullable long.

@@ -190,7 +190,7 @@ namespace StubServer
             {
                 var insti = Data.Institutions.FirstOrDefault(i => i.Code == request.Request?.InstitutionCode);
                 if (insti == null) return fail("Unknown school code");
-                return reply(new RemoteInstiInfoResp.AddStudToProfileRespBody { CoreUid = insti.CoreUid });
+                return reply(new RemoteInstiInfoResp.RemoteInstiInfoRespBody { CoreUid = insti.CoreUid });
             });
 
             post<SignUpReq>("/signup/initiate", (request, context) =>
