@@ -116,8 +116,8 @@ namespace LiveTrace.Data {
 					// The order matters: the credentials are stored only after processRespGeneral,
 					// and only if parsing did not throw.
 					processRespGeneral(jsonStr);
-					// A null Request throws here, and the catch turns that into a null result even
-					// though authResp was already parsed.
+					// On success, a null Request throws here, and the catch turns that into a null
+					// result even though authResp was already parsed.
 					if (authResp?.Status?.Code == 0) {
 						LiveData.getInstance().User = authRequest.Request.User;
 						LiveData.getInstance().Pass = authRequest.Request.Pass;
